@@ -42,6 +42,7 @@ void Show () {
 		if (g.GetComponent<Light>() is Light light) s += $", light {light.color}";
 		if (g.GetComponent<AudioSource>() is AudioSource a) s += $", audio {a.state} pitch {a.pitch:F2} volume {a.volume:F2}";
 		if (g.GetComponent<Collider>() is Collider c) s += $", collider {(c.enabled ? "on" : "off")}{(c.isTrigger ? " trigger" : "")}";
+		if (g.GetComponent<Animator>() is Animator an) s += $", animator triggers [{string.Join(" ", an.triggers)}]";
 		if (g.GetComponent<TextureScript>() is TextureScript t) s += string.Concat(t.materials.Select(m => $", {m.name} offset {m.GetTextureOffset("_MainTex").x:F5}"));
 		System.Console.WriteLine(s);
 	}

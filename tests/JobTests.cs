@@ -224,4 +224,25 @@ public class JobTests {
 		Assert.All(textures.materials, m => Assert.Equal(0.0002f, m.GetTextureOffset("_MainTex").x, 6));
 		Assert.Equal(0.25f, MyMath.Map(5, 0, 10, -1, 1.5f));
 	}
+
+	[Fact]
+	public void DoorKnocksWhenLookedAtFromInsideTrigger () {
+		Add<Camera>(0, 1, 0).gameObject.AddComponent<Rigidbody>().gameObject.AddComponent<BoxCollider>();
+		Transform player = Camera.main.transform;
+		BoxCollider trigger = Add<BoxCollider>(0, 1, 0);
+		trigger.isTrigger = true;
+		trigger.transform.localScale = new Vector3(4, 4, 4);
+		DoorScript door = trigger.gameObject.AddComponent<DoorScript>();
+		door.myCollider = Add<BoxCollider>(0, 1, 1.8f);
+		door.myAnimator = door.myCollider.gameObject.AddComponent<Animator>();
+		player.LookAt(new Vector3(5, 1, 0));
+		Frames(1, "Fire1");
+		Assert.Empty(door.myAnimator.triggers);
+		player.LookAt(door.myCollider.transform.position);
+		Frames(1, "Fire1");
+		Assert.Equal(new[] { "Knock" }, door.myAnimator.triggers);
+		player.position = new Vector3(0, 1, -5);
+		Frames(1, "Fire1");
+		Assert.Single(door.myAnimator.triggers);
+	}
 }

@@ -24,7 +24,11 @@ namespace UnityEngine {
 		public void UnPause () { if (state == "paused") state = "playing"; }
 	}
 
-	public class Animator : Behaviour { }
+	// No animation runs: the animator records the triggers it is given.
+	public class Animator : Behaviour {
+		public List<string> triggers = new List<string>();
+		public void SetTrigger (string name) => triggers.Add(name);
+	}
 
 	public class Material : Object {
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();

@@ -16,7 +16,10 @@ public class DoorScript : MonoBehaviour {
 	void Update () {
 		if(readyToBeKnockedOn)
 		{
-
+			if(Input.GetButtonDown("Fire1"))
+			{
+				myAnimator.SetTrigger("Knock");
+			}
 		}
 	}
 
