@@ -2,7 +2,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -75,8 +74,7 @@ namespace UnityEngine {
 
 		// Runs to the first yield now, then a step a frame after Update.
 		public void StartCoroutine (string methodName) {
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			IEnumerator routine = (IEnumerator)m.Invoke(this, null);
+			IEnumerator routine = (IEnumerator)Engine.Send(this, methodName);
 			if (routine.MoveNext()) Engine.coroutines.Add((this, methodName, routine, Time.frameCount));
 		}
 

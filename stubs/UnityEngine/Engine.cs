@@ -100,9 +100,9 @@ namespace UnityEngine {
 			scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.started == started).ToList();
 
 		// Calls the script's method by name, with the argument only where it takes one.
-		internal static void Send (MonoBehaviour b, string message, object arg = null) {
+		internal static object Send (MonoBehaviour b, string message, object arg = null) {
 			MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length > 0 ? new[] { arg } : null, null);
+			return m?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length > 0 ? new[] { arg } : null, null);
 		}
 	}
 }
