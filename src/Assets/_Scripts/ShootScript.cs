@@ -44,8 +44,8 @@ public class ShootScript : MonoBehaviour {
 		{
 			zangAudio.volume = 1;
 
-			Vector3 tzPos = transform.forward;
-			float tzScale = 0;
+			Vector3 shotPos = transform.forward;
+			float shotScale = 0;
 
 			Ray ray = new Ray(transform.position, transform.up);
 			Debug.DrawRay(transform.position, transform.up, Color.cyan, 2, false);
@@ -53,13 +53,13 @@ public class ShootScript : MonoBehaviour {
 
 			if(Physics.Raycast(ray, out hit, 500))
 			{
-				tzScale = hit.distance / 2;
-				tzPos = transform.up.normalized * (hit.distance / 2);
+				shotScale = hit.distance / 2;
+				shotPos = transform.up.normalized * (hit.distance / 2);
 			}
 
-			Instantiate(zangyShot, transform.position + tzPos, transform.rotation);
+			Instantiate(zangyShot, transform.position + shotPos, transform.rotation);
 
-			zangyShot.transform.localScale = new Vector3(0.5f, tzScale, 0.5f);
+			zangyShot.transform.localScale = new Vector3(0.5f, shotScale, 0.5f);
 			shotReady = false;
 			savedTime = Time.time;
 
