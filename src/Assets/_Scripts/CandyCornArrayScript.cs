@@ -20,8 +20,8 @@ public class CandyCornArrayScript : MonoBehaviour {
 		float myFloorScaleY = arraySizeY * distanceApart * 0.1f;
 		myFloor.transform.localScale = new Vector3(myFloorScaleX, 1f, myFloorScaleY); // We only need it to be flat, hence why the middle scale value is 1.
 		
-		float positionCalculatorX = (((float) arraySizeX)-1)*distanceApart / 2; // Used for the for loop that creates our array. This determines the mid point of the array, since the mid point is where the candyCorns will be positioned at 0,0,0 by default.
-		float positionCalculatorY = (((float) arraySizeY)-1)*distanceApart / 2; 
+		float positionCalculatorX = (arraySizeX-1)*distanceApart / 2; // Used for the for loop that creates our array. This determines the mid point of the array, since the mid point is where the candyCorns will be positioned at 0,0,0 by default.
+		float positionCalculatorY = (arraySizeY-1)*distanceApart / 2; 
 
 		candyCorns = new GameObject[arraySizeX, arraySizeY];
 		for (int i = 0; i < arraySizeX; i++) {
